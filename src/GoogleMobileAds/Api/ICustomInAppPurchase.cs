@@ -1,0 +1,12 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Purchase handed to a custom processor, which reports its outcome through RecordResolution.
+    /// </summary>
+    public interface ICustomInAppPurchase
+    {
+        string ProductId { get; }
+
+        void RecordResolution(PurchaseResolutionType resolution);
+    }
+}
