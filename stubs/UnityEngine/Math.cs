@@ -164,7 +164,8 @@ namespace UnityEngine {
 
 		static float Degrees (double radians) {
 			double d = radians * 180 / Math.PI % 360;
-			return (float)(d < 0 ? d + 360 : d);
+			// Adding 0 turns a negative zero into zero.
+			return (float)(d < 0 ? d + 360 : d) + 0f;
 		}
 
 		public static Quaternion operator * (Quaternion a, Quaternion b) {
