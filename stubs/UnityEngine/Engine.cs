@@ -17,7 +17,7 @@ namespace UnityEngine {
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static readonly HashSet<string> keys = new HashSet<string> ();
 		internal static string pendingScene;
-		internal static double now;
+		static double now;
 		static int frame;
 		static readonly List<Coroutine> coroutines = new List<Coroutine> ();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();

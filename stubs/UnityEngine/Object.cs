@@ -64,10 +64,6 @@ namespace UnityEngine {
 		public override int GetHashCode () {
 			return base.GetHashCode ();
 		}
-
-		public override string ToString () {
-			return name;
-		}
 	}
 
 	public sealed class GameObject : Object {
@@ -168,11 +164,6 @@ namespace UnityEngine {
 			get { return gameObject.transform; }
 		}
 
-		public string tag {
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
-		}
-
 		public override string name {
 			get { return gameObject.name; }
 			set { gameObject.name = value; }
@@ -180,10 +171,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () {
 			return gameObject.GetComponent<T> ();
-		}
-
-		public bool CompareTag (string tag) {
-			return gameObject.CompareTag (tag);
 		}
 
 		/// <summary>

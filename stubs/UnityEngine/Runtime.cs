@@ -55,10 +55,6 @@ namespace UnityEngine {
 		/// The frame's length, scaled by timeScale.
 		/// </summary>
 		public static float deltaTime { get; internal set; }
-
-		public static float time {
-			get { return (float)Engine.now; }
-		}
 	}
 
 	public static class Input {
