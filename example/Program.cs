@@ -2,16 +2,38 @@
 // commands read from standard input, one a line, until quit or the end of the input (README.md).
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Program {
 
+	/// <summary>
+	/// The buttons that the scripts lock, by the method that each calls.
+	/// </summary>
+	static readonly Dictionary<string, string> Buttons = new Dictionary<string, string> {
+		{ "boosterClick", "BoosterImg" }, { "netTimeClick", "Add100" }, { "fiftyTimeClick", "Add50" },
+		{ "WatchVideoToTruck", "okBT" }, { "nextClick", "btGo" }, { "previousClick", "btBack" },
+		{ "getLeftHit", "btLeft" }, { "getRightHit", "btRight" }, { "moregameClick", "moreGame" }
+	};
+
+	/// <summary>
+	/// The saved prefs, kept for the next start as the engine keeps them.
+	/// </summary>
+	static readonly string PrefsFile = Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "snow-driving-game", "prefs.txt");
+
 	public static void Main () {
+		if (File.Exists (PrefsFile))
+			foreach (string[] pref in File.ReadAllLines (PrefsFile).Select (l => l.Split (new[] { " = " }, StringSplitOptions.None)))
+				PlayerPrefs.SetInt (pref[0], int.Parse (pref[1], CultureInfo.InvariantCulture));
 		Scenes.Register ();
 		Engine.LoadScene ("Spalsh");
+		// The first frame (the scripts' Start) runs before the player can tap anything.
+		Engine.Step ();
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine ()) != null) {
 			string[] words = line.Split (new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
@@ -27,6 +49,8 @@ public static class Program {
 				Console.WriteLine ("usage: click METHOD | wait SECONDS | key NAME SECONDS | enter TARGET OTHER | exit TARGET OTHER | show NAME | prefs | quit");
 			}
 		}
+		Directory.CreateDirectory (Path.GetDirectoryName (PrefsFile));
+		File.WriteAllLines (PrefsFile, Engine.Prefs.Select (pref => pref.Key + " = " + pref.Value.ToString (CultureInfo.InvariantCulture)));
 	}
 
 	static void Run (string[] words, string rest) {
@@ -68,13 +92,19 @@ public static class Program {
 
 	/// <summary>
 	/// Calls the public method of that name on the loaded scene's script that has it, as its
-	/// button would.
+	/// button would; a locked button calls nothing.
 	/// </summary>
 	static void Click (string method) {
 		foreach (MonoBehaviour script in UnityEngine.Object.FindObjectsOfType<MonoBehaviour> ()) {
 			MethodInfo m = script.GetType ().GetMethod (method, Type.EmptyTypes);
 			if (m == null || m.DeclaringType.Assembly == typeof (MonoBehaviour).Assembly)
 				continue;
+			string button;
+			FieldInfo field = Buttons.TryGetValue (method, out button) ? script.GetType ().GetField (button) : null;
+			if (field != null && !((Button)field.GetValue (script)).interactable) {
+				Console.WriteLine (button + " is locked");
+				return;
+			}
 			try {
 				m.Invoke (script, null);
 			} catch (TargetInvocationException e) {
@@ -87,10 +117,11 @@ public static class Program {
 
 	/// <summary>
 	/// The object's active flag, tag, position and rotation, then each component with its public
-	/// fields and state.
+	/// fields and state. The object by name, or by a path of names, parent first, separated by "/".
 	/// </summary>
 	static void Show (string name) {
-		GameObject go = Engine.Objects.FirstOrDefault (o => o.name == name);
+		string[] path = name.Split ('/');
+		GameObject go = Engine.Objects.FirstOrDefault (o => Named (o.transform, path, path.Length - 1));
 		if (go == null) {
 			Console.WriteLine ("no object " + name);
 			return;
@@ -103,6 +134,10 @@ public static class Program {
 				.Select (p => p.Name + " " + Text (p.GetValue (c))));
 			Console.WriteLine ("  " + type.Name + ": " + string.Join (", ", values));
 		}
+	}
+
+	static bool Named (Transform t, string[] path, int i) {
+		return t != null && t.name == path[i] && (i == 0 || Named (t.parent, path, i - 1));
 	}
 
 	static string Text (object value) {
