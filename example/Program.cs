@@ -50,7 +50,14 @@ public static class Program {
 			}
 		}
 		Directory.CreateDirectory (Path.GetDirectoryName (PrefsFile));
-		File.WriteAllLines (PrefsFile, Engine.Prefs.Select (pref => pref.Key + " = " + pref.Value.ToString (CultureInfo.InvariantCulture)));
+		File.WriteAllLines (PrefsFile, PrefLines ());
+	}
+
+	/// <summary>
+	/// The saved prefs, "KEY = VALUE" a line, as `prefs` shows them and the prefs file holds them.
+	/// </summary>
+	static IEnumerable<string> PrefLines () {
+		return Engine.Prefs.Select (pref => pref.Key + " = " + pref.Value.ToString (CultureInfo.InvariantCulture));
 	}
 
 	static void Run (string[] words, string rest) {
@@ -78,8 +85,8 @@ public static class Program {
 			Show (rest);
 			break;
 		case "prefs":
-			foreach (var pref in Engine.Prefs)
-				Console.WriteLine (pref.Key + " = " + pref.Value);
+			foreach (string pref in PrefLines ())
+				Console.WriteLine (pref);
 			break;
 		default:
 			throw new FormatException ();
