@@ -53,12 +53,12 @@ public class AICar : MonoBehaviour {
 		}
 	}
 	void GetPath(){
-		// GetComponentsInChildren also returns pathGroup itself, so it becomes path[0], followed
-		// by the children in hierarchy order.
+		// GetComponentsInChildren also returns pathGroup itself, which is skipped, so the path is
+		// the children in hierarchy order.
 		Transform[] CarPathTrnasform = pathGroup.GetComponentsInChildren<Transform>();
 		path = new List<Transform>();
 		foreach (Transform ObjTrnasform in CarPathTrnasform) {
-			if(ObjTrnasform != transform)
+			if(ObjTrnasform != pathGroup)
 			{path.Add(ObjTrnasform);
 			}
 		}

@@ -170,6 +170,7 @@ public class PlayArea : MonoBehaviour {
 		mainC.enabled=true;
 		oneTimeCall=true;
 		oneTimeOnlyLevelUp=false;
+		StopCoroutine("marrySound");
 		StartCoroutine("marrySound");
 	}
 
@@ -277,6 +278,7 @@ public class PlayArea : MonoBehaviour {
 		GameObject SoundObj=GameObject.Find("forSound");
 		BGSound sound=SoundObj.GetComponent<BGSound>();
 		Destroy(gameObject.GetComponent<AudioListener>());
+		if(!sound.GetComponent<AudioListener>())
 		sound.gameObject.AddComponent<AudioListener>();
 		Application.LoadLevel("Spalsh");
 		
@@ -312,7 +314,7 @@ public class PlayArea : MonoBehaviour {
 
 			// The button stays locked while a boost is active, so boosts cannot stack.
 			BoosterImg.interactable = false;
-			StartCoroutine(boosterFire());
+			StartCoroutine("boosterFire");
 
 				
 		} else {

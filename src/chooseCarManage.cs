@@ -59,7 +59,7 @@ public class chooseCarManage : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		transform.RotateAround(Target.transform.position, Vector3.up, 10 * Time.deltaTime);
+		transform.RotateAround(Target.transform.position, Vector3.up, rotationSpeed * Time.deltaTime);
 		// Keeps the orbit at the set radius after RotateAround, easing toward it at radiusSpeed
 		// rather than jumping.
 		desiredPosition = (transform.position - Target.transform.position).normalized * radius + Target.transform.position;

@@ -91,7 +91,7 @@ public class JobTests : Round {
 		Func<double> bearing = () => Math.Atan2 (camera.position.x - target.position.x, camera.position.z - target.position.z) * 180 / Math.PI;
 		double before = bearing ();
 		Engine.Run (1);
-		Assert.InRange (Math.Abs ((bearing () - before + 540) % 360 - 180), 9.5, 10.5);
+		Assert.InRange (Math.Abs ((bearing () - before + 540) % 360 - 180), 79.5, 80.5);
 
 		Action<int> shows = car => {
 			Assert.Equal (new[] { car }, Enumerable.Range (0, 4).Where (i => choose.GOList[i].activeSelf));
@@ -440,22 +440,23 @@ public class JobTests : Round {
 		AICar ai = Find<AICar> ();
 		Transform car = ai.transform;
 		Vector3 start = car.position;
-		Assert.Equal (35.36f, ai.FrontLeftWheel.steerAngle, 2);
+		Assert.Equal (4.98f, ai.FrontLeftWheel.steerAngle, 2);
 		ai.MyCarRB.velocity = new Vector3 (0, 0, 2);
+		Engine.Step ();
+		Assert.Equal (new[] { 20f, 0f }, new[] { ai.RearLeftWheel.motorTorque, ai.RearRightWheel.brakeTorque });
+		car.position = new Vector3 (10, 4, -220);
 		Engine.Step ();
 		Assert.Equal (new[] { -1f, 30f }, new[] { ai.RearLeftWheel.motorTorque, ai.RearRightWheel.brakeTorque });
 		car.position = new Vector3 (10, 4, -340);
-		Engine.Step ();
-		Assert.Equal (new[] { 20f, 0f }, new[] { ai.RearLeftWheel.motorTorque, ai.RearRightWheel.brakeTorque });
 		ai.MyCarRB.velocity = new Vector3 (0, 0, 3);
 		Engine.Step ();
 		Assert.Equal (new[] { -1f, 30f }, new[] { ai.RearLeftWheel.motorTorque, ai.RearRightWheel.brakeTorque });
 
 		Transform[] path = ai.pathGroup.GetComponentsInChildren<Transform> ();
-		for (int i = 0; i < 4; i++) {
+		for (int i = 1; i < 4; i++) {
 			car.position = path[i].position + new Vector3 (1, 0, 0);
 			Engine.Step ();
-			Assert.Equal ((i + 1) % 4, ai.curentObj);
+			Assert.Equal (i % 3, ai.curentObj);
 		}
 
 		WheelCollider[] wheels = { ai.FrontLeftWheel, ai.FrontRightWheel, ai.RearLeftWheel, ai.RearRightWheel };
