@@ -137,7 +137,7 @@ public static class Program {
 		foreach (Component c in go.GetComponents<Component> ().Where (c => c.GetType () != typeof (Transform))) {
 			Type type = c.GetType ();
 			var values = type.GetFields ().Select (f => f.Name + " " + Text (f.GetValue (c)))
-				.Concat (type.GetProperties ().Where (p => p.DeclaringType.IsSubclassOf (typeof (Behaviour)) || p.DeclaringType == typeof (Behaviour))
+				.Concat (type.GetProperties ().Where (p => typeof (Behaviour).IsAssignableFrom (p.DeclaringType))
 				.Select (p => p.Name + " " + Text (p.GetValue (c))));
 			Console.WriteLine ("  " + type.Name + ": " + string.Join (", ", values));
 		}

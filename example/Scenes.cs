@@ -120,7 +120,6 @@ public static class Scenes {
 		aiCar.SpeedDistance = 30;
 		aiCar.ObjDistance = 5;
 		aiCar.pathGroup = Make ("pathGroup").transform;
-		aiCar.pathGroup.position = new Vector3 (10, 4, -290);
 		Vector3[] waypoints = { new Vector3 (10, 4, -200), new Vector3 (-50, 4, -200), new Vector3 (-50, 4, -300) };
 		for (int i = 0; i < 3; i++)
 			Make ("waypoint" + (i + 1), aiCar.pathGroup).transform.position = waypoints[i];
