@@ -13,9 +13,9 @@ public class AICar : MonoBehaviour {
 	public float SpeedDistance;
 	public float ObjDistance;
 
-	private float maxTroque = 20f;
+	private float maxTorque = 20f;
 	private float topSpeed = 10f;
-	private float decellarationSpeed= 30f;
+	private float decelerationSpeed= 30f;
 	private float maxsteer= 50f;
 	float currentSpeed1;
 	float currentSpeed;
@@ -34,7 +34,7 @@ public class AICar : MonoBehaviour {
 	private Vector3 MyStartPosition;
 	private Quaternion MyStartRotation;
     bool run = true;
-    private bool UserCarTrigger = true;
+    private bool UserCarAway = true;
     void Start()
     {
         MyCarRB.centerOfMass = centerofMass1;
@@ -55,11 +55,11 @@ public class AICar : MonoBehaviour {
 	void GetPath(){
 		// GetComponentsInChildren also returns pathGroup itself, which is skipped, so the path is
 		// the children in hierarchy order.
-		Transform[] CarPathTrnasform = pathGroup.GetComponentsInChildren<Transform>();
+		Transform[] pathTransforms = pathGroup.GetComponentsInChildren<Transform>();
 		path = new List<Transform>();
-		foreach (Transform ObjTrnasform in CarPathTrnasform) {
-			if(ObjTrnasform != pathGroup)
-			{path.Add(ObjTrnasform);
+		foreach (Transform pathTransform in pathTransforms) {
+			if(pathTransform != pathGroup)
+			{path.Add(pathTransform);
 			}
 		}
 	}
@@ -91,16 +91,16 @@ public class AICar : MonoBehaviour {
 		// car brakes.
 		speed = GetComponent<Rigidbody> ().velocity.magnitude * 3.6f;
 		if(speed<=topSpeed){
-			RearLeftWheel.motorTorque= maxTroque;
-			RearRightWheel.motorTorque= maxTroque;
+			RearLeftWheel.motorTorque= maxTorque;
+			RearRightWheel.motorTorque= maxTorque;
 			RearLeftWheel.brakeTorque=0;
 			RearRightWheel.brakeTorque=0;
 		}
 		else{
 			RearLeftWheel.motorTorque=-1f;
 			RearRightWheel.motorTorque=-1f;
-			RearLeftWheel.brakeTorque= decellarationSpeed;
-			RearRightWheel.brakeTorque= decellarationSpeed;
+			RearLeftWheel.brakeTorque= decelerationSpeed;
+			RearRightWheel.brakeTorque= decelerationSpeed;
 		}
 	}
 
@@ -114,7 +114,7 @@ public class AICar : MonoBehaviour {
 		yield return new WaitForSeconds(ResetTime);
 			// Positions must match exactly, so any drift skips the reset. No reset happens while
 			// the UserCar is in the trigger.
-			if(MyLastPosition==this.transform.position&&UserCarTrigger)
+			if(MyLastPosition==this.transform.position&&UserCarAway)
 			{ResetMe ();}
 		MyLastPosition = this.transform.position;
 		}
@@ -128,7 +128,7 @@ public class AICar : MonoBehaviour {
             // With RunJeep stopped, motorTorque keeps its last value, and the 200 brake torque has
             // to hold the car against it.
             run = false;
-		    UserCarTrigger=false;
+		    UserCarAway=false;
 		    FrontLeftWheel.brakeTorque= 200;
 		    FrontRightWheel.brakeTorque= 200;
 		    RearLeftWheel.brakeTorque= 200;
@@ -140,7 +140,7 @@ public class AICar : MonoBehaviour {
 		if (other.gameObject.tag == "UserCar") 
 		{
 			run = true;
-			UserCarTrigger=true;
+			UserCarAway=true;
 			FrontLeftWheel.brakeTorque= 0;
 			FrontRightWheel.brakeTorque= 0;
 			RearLeftWheel.brakeTorque= 0;
