@@ -24,14 +24,14 @@ public class CarDriver : MonoBehaviour {
 
 	}
 	public void generalDeclaration(){
-		// Rotation stays frozen for the first second, until unFreez runs, so the car settles at
+		// Rotation stays frozen for the first second, until unFreeze runs, so the car settles at
 		// its start position without tipping.
 		gameObject.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeRotation;
 		particleEff.SetActive (false);
 		startPosition ();
 		allAnimation = true;
 		hited = true;
-		StartCoroutine (unFreez ());
+		StartCoroutine (unFreeze ());
 		StartCoroutine ("PlayHandAnimation");
 	}
 
@@ -61,7 +61,7 @@ public class CarDriver : MonoBehaviour {
 		allAnimation = true;
 	}
 
-	IEnumerator unFreez(){
+	IEnumerator unFreeze(){
 		yield return new WaitForSeconds (1);
 		transform.GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.None;
 	}
@@ -136,7 +136,7 @@ public class CarDriver : MonoBehaviour {
 		// This runs before the flags below are updated, so the animation reflects the previous
 		// frame's input.
 		AnimaTionPlay ();
-		gethited ();
+		checkAirborne ();
 
 		// A car that falls below this height is put back at a fixed spot near the mode 1 start
 		// positions.
@@ -178,7 +178,7 @@ public class CarDriver : MonoBehaviour {
 		}
 
 	}
-	void gethited(){
+	void checkAirborne(){
 		if (FrontLeftWheel.GetGroundHit (out WheelHitFL) && FrontRightWheel.GetGroundHit (out WheelHitFR)
 		    && RearLeftWheel.GetGroundHit (out WheelHitRL) && RearRightWheel.GetGroundHit (out WheelHitRR)) {
 			// heits is cleared only when all four wheels are grounded and at least one touches
