@@ -8,7 +8,7 @@ public class Loading : MonoBehaviour {
 		GameObject addGameObject = GameObject.Find ("forAdd");
 		// Banners are hidden only when a "forAdd" object exists in the scene.
 		if (addGameObject) {
-			GoogleMobileAdsDemoScript demoScriptInstance = addGameObject.GetComponent<GoogleMobileAdsDemoScript> () as GoogleMobileAdsDemoScript;
+			GoogleMobileAdsDemoScript demoScriptInstance = addGameObject.GetComponent<GoogleMobileAdsDemoScript> ();
 			demoScriptInstance.HideBannerAds ();
 			demoScriptInstance.HideBannerTop ();
 		}
