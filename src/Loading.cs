@@ -5,10 +5,10 @@ public class Loading : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		GameObject addGameObject = GameObject.Find ("forAdd");
+		GameObject adGameObject = GameObject.Find ("forAdd");
 		// Banners are hidden only when a "forAdd" object exists in the scene.
-		if (addGameObject) {
-			GoogleMobileAdsDemoScript demoScriptInstance = addGameObject.GetComponent<GoogleMobileAdsDemoScript> ();
+		if (adGameObject) {
+			GoogleMobileAdsDemoScript demoScriptInstance = adGameObject.GetComponent<GoogleMobileAdsDemoScript> ();
 			demoScriptInstance.HideBannerAds ();
 			demoScriptInstance.HideBannerTop ();
 		}

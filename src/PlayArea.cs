@@ -104,10 +104,10 @@ public class PlayArea : MonoBehaviour {
 			Destroy(soundBG.GetComponent<AudioListener>());
 			gameObject.AddComponent<AudioListener>();
 		}
-		GameObject add = GameObject.Find ("forAdd");
-		if(add){
-			GoogleMobileAdsDemoScript addShow = add.GetComponent<GoogleMobileAdsDemoScript>();
-			addShow.HideBannerAds();
+		GameObject ad = GameObject.Find ("forAdd");
+		if(ad){
+			GoogleMobileAdsDemoScript adShow = ad.GetComponent<GoogleMobileAdsDemoScript>();
+			adShow.HideBannerAds();
 		}
 
 		// Order matters: generalDeclaration reads the mode and level that setTime depends on, and
@@ -352,10 +352,10 @@ public class PlayArea : MonoBehaviour {
 		yield return www;
 		if (www.error == null)
 		{
-			GameObject add2 = GameObject.Find ("forAdd");
-			if(add2){
-				GoogleMobileAdsDemoScript addShow2 = add2.GetComponent<GoogleMobileAdsDemoScript>();
-				addShow2.Show_R();
+			GameObject ad2 = GameObject.Find ("forAdd");
+			if(ad2){
+				GoogleMobileAdsDemoScript adShow2 = ad2.GetComponent<GoogleMobileAdsDemoScript>();
+				adShow2.Show_R();
 			}
 		}
 		else
@@ -489,10 +489,10 @@ public class PlayArea : MonoBehaviour {
 				StopCoroutine("marrySound");
 			}
 			
-			GameObject add = GameObject.Find ("forAdd");
-			if(add){
-				GoogleMobileAdsDemoScript addShow = add.GetComponent<GoogleMobileAdsDemoScript>();
-				addShow.showI();
+			GameObject ad = GameObject.Find ("forAdd");
+			if(ad){
+				GoogleMobileAdsDemoScript adShow = ad.GetComponent<GoogleMobileAdsDemoScript>();
+				adShow.showI();
 			}
 
 
@@ -724,10 +724,10 @@ public class PlayArea : MonoBehaviour {
 				StopCoroutine("marrySound");
 			}
 			
-			GameObject add = GameObject.Find ("forAdd");
-			if(add){
-				GoogleMobileAdsDemoScript addShow = add.GetComponent<GoogleMobileAdsDemoScript>();
-				addShow.showI();
+			GameObject ad = GameObject.Find ("forAdd");
+			if(ad){
+				GoogleMobileAdsDemoScript adShow = ad.GetComponent<GoogleMobileAdsDemoScript>();
+				adShow.showI();
 			}
 			
 			

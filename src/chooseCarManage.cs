@@ -35,9 +35,9 @@ public class chooseCarManage : MonoBehaviour {
 		Time.timeScale = 1;
 		netAlert.enabled = false;
 
-		GameObject add = GameObject.Find ("forAdd");
-		if(add){
-			GoogleMobileAdsDemoScript adShow = add.GetComponent<GoogleMobileAdsDemoScript>();
+		GameObject ad = GameObject.Find ("forAdd");
+		if(ad){
+			GoogleMobileAdsDemoScript adShow = ad.GetComponent<GoogleMobileAdsDemoScript>();
 			adShow.showB();
 	 		adShow.HideBannerTop();
 		}
@@ -166,10 +166,10 @@ public class chooseCarManage : MonoBehaviour {
 		// navigation buttons stay locked until netAlertOk.
 		if (www.error == null)
 		{
-			GameObject add2 = GameObject.Find ("forAdd");
-			if(add2){
-				GoogleMobileAdsDemoScript addShow2 = add2.GetComponent<GoogleMobileAdsDemoScript>();
-				addShow2.showI();
+			GameObject ad2 = GameObject.Find ("forAdd");
+			if(ad2){
+				GoogleMobileAdsDemoScript adShow2 = ad2.GetComponent<GoogleMobileAdsDemoScript>();
+				adShow2.showI();
 			}
 		}
 		else

@@ -26,10 +26,10 @@ public class chooseControl : MonoBehaviour {
 		
 		clickSound();
 		// An interstitial ad is shown on going back, only when the ad object exists.
-		GameObject add = GameObject.Find ("forAdd");
-		if(add){
-			GoogleMobileAdsDemoScript addShow = add.GetComponent<GoogleMobileAdsDemoScript>();
-			addShow.showI();
+		GameObject ad = GameObject.Find ("forAdd");
+		if(ad){
+			GoogleMobileAdsDemoScript adShow = ad.GetComponent<GoogleMobileAdsDemoScript>();
+			adShow.showI();
 		}
 		Application.LoadLevel("chooseCar");
 
