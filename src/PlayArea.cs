@@ -484,8 +484,6 @@ public class PlayArea : MonoBehaviour {
 			
 			soundBGInt=PlayerPrefs.GetInt("sound2");
 			if(soundBGInt!=1){
-				GameObject SoundObjBG2=GameObject.Find("forSound");
-				BGSound soundBG2=SoundObjBG2.GetComponent<BGSound>();
 				StopCoroutine("marrySound");
 			}
 			
@@ -719,8 +717,6 @@ public class PlayArea : MonoBehaviour {
 			
 			soundBGInt=PlayerPrefs.GetInt("sound2");
 			if(soundBGInt!=1){
-				GameObject SoundObjBG2=GameObject.Find("forSound");
-				BGSound soundBG2=SoundObjBG2.GetComponent<BGSound>();
 				StopCoroutine("marrySound");
 			}
 			
