@@ -138,15 +138,15 @@ public class PlayArea : MonoBehaviour {
 
 
 		// Values outside 0 to 3 leave go unset, so the component lookups below fail.
-		int x = PlayerPrefs.GetInt("selectedCar");
+		int selectedCar = PlayerPrefs.GetInt("selectedCar");
 		
-		if(x==0){
+		if(selectedCar==0){
 			go= GameObject.Find("new_santa_car_drive_1");}
-		else if(x==1){
+		else if(selectedCar==1){
 			go= GameObject.Find("new_santa_car_drive_2");}
-		else if(x==2){
+		else if(selectedCar==2){
 			go= GameObject.Find("santa_car_drive_3");}
-		else if(x==3){
+		else if(selectedCar==3){
 			go= GameObject.Find("santa_car_drive_4");}
 		
 		CD=go.GetComponent<CarDriver>();
@@ -500,15 +500,15 @@ public class PlayArea : MonoBehaviour {
 
 	void setStar(){
 		// Uses the stored level, so this must run before levelManagement advances it.
-		int temp= PlayerPrefs.GetInt ("Level");
-			string checkLevelStar = ("starLevel" + temp);
+		int levelInt= PlayerPrefs.GetInt ("Level");
+			string checkLevelStar = ("starLevel" + levelInt);
 		
 			int setStarInt=0;
 			int checkLevelStarInt = 0;
 			checkLevelStarInt = PlayerPrefs.GetInt (checkLevelStar);
 			// Stars are based on seconds left; each level has its own thresholds for three and two
 			// stars, and anything below earns one.
-			if (temp == 1) {
+			if (levelInt == 1) {
 
 
 				if (TimeFreeMode >= 12) {
@@ -518,7 +518,7 @@ public class PlayArea : MonoBehaviour {
 				} else {
 					setStarInt=1;
 				}
-			} else if (temp == 2) {
+			} else if (levelInt == 2) {
 
 				if (TimeFreeMode >= 12) {
 					setStarInt=3;
@@ -528,7 +528,7 @@ public class PlayArea : MonoBehaviour {
 					setStarInt=1;
 				}
 			
-			} else if (temp == 3) {
+			} else if (levelInt == 3) {
 
 				if (TimeFreeMode >=12) {
 					setStarInt=3;
@@ -538,7 +538,7 @@ public class PlayArea : MonoBehaviour {
 					setStarInt=1;
 				}
 			
-			} else if (temp == 4) {
+			} else if (levelInt == 4) {
 
 				if (TimeFreeMode >= 15) {
 					setStarInt=3;
@@ -548,7 +548,7 @@ public class PlayArea : MonoBehaviour {
 					setStarInt=1;
 				}
 			
-			} else if (temp == 5) {
+			} else if (levelInt == 5) {
 				if (TimeFreeMode >= 30) {
 					setStarInt=3;
 				} else if (TimeFreeMode >= 20) {
@@ -559,7 +559,7 @@ public class PlayArea : MonoBehaviour {
 
 			
 			}
-				else if (temp == 6) {
+				else if (levelInt == 6) {
 					if (TimeFreeMode >= 40) {
 						setStarInt=3;
 					} else if (TimeFreeMode >= 25) {
@@ -569,7 +569,7 @@ public class PlayArea : MonoBehaviour {
 					}
 
 			
-			} else if (temp == 7) {
+			} else if (levelInt == 7) {
 
 				if (TimeFreeMode >= 40) {
 					setStarInt=3;
@@ -579,7 +579,7 @@ public class PlayArea : MonoBehaviour {
 					setStarInt=1;
 				}
 			
-			} else if (temp == 8) {
+			} else if (levelInt == 8) {
 
 				if (TimeFreeMode >= 37) {
 					setStarInt=3;
@@ -589,7 +589,7 @@ public class PlayArea : MonoBehaviour {
 					setStarInt=1;
 				}
 			
-			} else if (temp == 9) {
+			} else if (levelInt == 9) {
 
 				if (TimeFreeMode >= 25) {
 					setStarInt=3;
@@ -599,7 +599,7 @@ public class PlayArea : MonoBehaviour {
 					setStarInt=1;
 				}
 			
-			} else if (temp == 10) {
+			} else if (levelInt == 10) {
 
 				if (TimeFreeMode >= 120) {
 					setStarInt=3;
@@ -642,11 +642,11 @@ public class PlayArea : MonoBehaviour {
 		else {
 			PlayerPrefs.SetInt ("Level", levelInt + 1);
 
-			int u = PlayerPrefs.GetInt ("unlockLevelCarrer");
+			int unlockedLevel = PlayerPrefs.GetInt ("unlockLevelCarrer");
 			// Unlocks only when the next level goes past the highest one reached, so replaying
 			// older levels does not unlock extra ones.
-			if (levelInt + 1 > u) {
-				PlayerPrefs.SetInt ("unlockLevelCarrer", u + 1);
+			if (levelInt + 1 > unlockedLevel) {
+				PlayerPrefs.SetInt ("unlockLevelCarrer", unlockedLevel + 1);
 			}
 		}
 	}
@@ -665,10 +665,10 @@ public class PlayArea : MonoBehaviour {
 	public void restartClickLevel(){
 		clickSound();
 
-			int temp= PlayerPrefs.GetInt ("Level");
+			int levelInt= PlayerPrefs.GetInt ("Level");
 			// Steps back one level because levelManagement already advanced it when the level was
 			// completed.
-			PlayerPrefs.SetInt ("Level", temp - 1);
+			PlayerPrefs.SetInt ("Level", levelInt - 1);
 
 		generalDeclaration();
 		setTime();
@@ -732,11 +732,11 @@ public class PlayArea : MonoBehaviour {
 
 	public void ResetClick(){
 		clickSound();
-		GameObject tempCar = GameObject.FindGameObjectWithTag("Player");
+		GameObject car = GameObject.FindGameObjectWithTag("Player");
 		// Puts the car upright at this object's heading and places it 3 units above this object,
 		// to recover a stuck or flipped car.
-		tempCar.transform.rotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
-		tempCar.transform.position = new Vector3(transform.position.x, transform.position.y + 3, transform.position.z);
+		car.transform.rotation = Quaternion.Euler(0, transform.eulerAngles.y, 0);
+		car.transform.position = new Vector3(transform.position.x, transform.position.y + 3, transform.position.z);
 	}
 
 
