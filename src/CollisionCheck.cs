@@ -41,8 +41,8 @@ public class CollisionCheck : MonoBehaviour
 	private int next;
 	private int tempLevel;
 	private int tempMode;
-	private GameObject goP;
-	private GameObject gop1;
+	private GameObject mainCamera;
+	private GameObject player;
 	private PlayArea PA;
 	private CarDriver CD;
 
@@ -86,10 +86,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel10.SetActive (false);
 				// Renderer and collider are turned off rather than the object, so each marker can
 				// be brought back one by one by show.
-				foreach (GameObject tempg1 in level1) 
+				foreach (GameObject marker in level1) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -107,10 +107,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (false);
 				Debug.Log ("Call");
-				foreach (GameObject tempg1 in level2) 
+				foreach (GameObject marker in level2) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -127,10 +127,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (false);
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (false);
-				foreach (GameObject tempg1 in level3) 
+				foreach (GameObject marker in level3) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -147,10 +147,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (false);
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (false);
-				foreach (GameObject tempg1 in level4) 
+				foreach (GameObject marker in level4) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -167,10 +167,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (false);
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (false);
-				foreach (GameObject tempg1 in level5) 
+				foreach (GameObject marker in level5) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -187,10 +187,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (false);
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (false);
-				foreach (GameObject tempg1 in level6) 
+				foreach (GameObject marker in level6) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -207,10 +207,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (false);
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (false);
-				foreach (GameObject tempg1 in level7) 
+				foreach (GameObject marker in level7) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -227,10 +227,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (true);
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (false);
-				foreach (GameObject tempg1 in level8) 
+				foreach (GameObject marker in level8) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -247,10 +247,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (false);
 				mainLevel9.SetActive (true);
 				mainLevel10.SetActive (false);
-				foreach (GameObject tempg1 in level9) 
+				foreach (GameObject marker in level9) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -267,10 +267,10 @@ public class CollisionCheck : MonoBehaviour
 				mainLevel8.SetActive (false);
 				mainLevel9.SetActive (false);
 				mainLevel10.SetActive (true);
-				foreach (GameObject tempg1 in level10) 
+				foreach (GameObject marker in level10) 
 				{
-					MeshRenderer temp1 = tempg1.GetComponent<MeshRenderer> ();
-					CapsuleCollider temp2 = tempg1.GetComponent<CapsuleCollider> ();
+					MeshRenderer temp1 = marker.GetComponent<MeshRenderer> ();
+					CapsuleCollider temp2 = marker.GetComponent<CapsuleCollider> ();
 					temp2.enabled = false;
 					temp1.enabled = false;
 				}
@@ -310,11 +310,11 @@ public class CollisionCheck : MonoBehaviour
 				{
 					// Looked up by name and tag at finish time, so a camera not named "Main
 					// Camera" or no Player-tagged object leaves a null reference.
-					goP=GameObject.Find ("Main Camera");
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					mainCamera=GameObject.Find ("Main Camera");
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
-					PA = goP.GetComponent<PlayArea> ();
+					PA = mainCamera.GetComponent<PlayArea> ();
 					// These two PlayArea flags together signal level-up; passing the last marker
 					// sets them only once, because its collider is already off.
 					PA.oneTimeCall = false;
@@ -335,12 +335,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -357,12 +357,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -379,12 +379,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -401,12 +401,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -423,12 +423,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -445,12 +445,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -467,12 +467,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -489,12 +489,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
@@ -511,12 +511,12 @@ public class CollisionCheck : MonoBehaviour
 				} 
 				else
 				{
-					goP=GameObject.Find ("Main Camera");
-					PA = goP.GetComponent<PlayArea> ();
+					mainCamera=GameObject.Find ("Main Camera");
+					PA = mainCamera.GetComponent<PlayArea> ();
 					PA.oneTimeCall = false;
 					PA.oneTimeOnlyLevelUp = true;
-					gop1=GameObject.FindWithTag("Player");
-					CD = gop1.GetComponent<CarDriver>();
+					player=GameObject.FindWithTag("Player");
+					CD = player.GetComponent<CarDriver>();
 					CD.particleEff.SetActive(true);
 				}
 			}
