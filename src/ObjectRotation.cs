@@ -49,12 +49,12 @@ public class ObjectRotation : MonoBehaviour
 		{
 			// Unity's integer Random.Range excludes the upper bound, so this gives 0 to 3 and the
 			// group needs at least 4 entries.
-			int tempg1 = Random.Range (0, 4);
-			if (tempg1 == 4) 
+			int index = Random.Range (0, 4);
+			if (index == 4) 
 			{
-				tempg1 = 3;
+				index = 3;
 			}
-			boxGroup11 [tempg1].GetComponent<Animation> ().Play ();
+			boxGroup11 [index].GetComponent<Animation> ().Play ();
 			yield return new WaitForSeconds (1f);
 		}
 	}
@@ -62,12 +62,12 @@ public class ObjectRotation : MonoBehaviour
 	{
 		while (true) 
 		{
-			int tempg1 = Random.Range (0, 4);
-			if (tempg1 == 4) 
+			int index = Random.Range (0, 4);
+			if (index == 4) 
 			{
-				tempg1 = 3;
+				index = 3;
 			}
-			boxGroup12 [tempg1].GetComponent<Animation> ().Play ();
+			boxGroup12 [index].GetComponent<Animation> ().Play ();
 			yield return new WaitForSeconds (0.8f);
 		}
 	}
@@ -76,12 +76,12 @@ public class ObjectRotation : MonoBehaviour
 		while (true) 
 		{
 			// Gives 0 to 2, so groups 21, 22 and 31 each need at least 3 entries.
-			int tempg1 = Random.Range (0, 3);
-			if (tempg1 == 3) 
+			int index = Random.Range (0, 3);
+			if (index == 3) 
 			{
-				tempg1 = 2;
+				index = 2;
 			}
-			boxGroup21 [tempg1].GetComponent<Animation> ().Play ();
+			boxGroup21 [index].GetComponent<Animation> ().Play ();
 			yield return new WaitForSeconds (1f);
 		}
 	}
@@ -89,12 +89,12 @@ public class ObjectRotation : MonoBehaviour
 	{
 		while (true) 
 		{
-			int tempg1 = Random.Range (0, 3);
-			if (tempg1 == 3) 
+			int index = Random.Range (0, 3);
+			if (index == 3) 
 			{
-				tempg1 = 2;
+				index = 2;
 			}
-			boxGroup22[tempg1].GetComponent<Animation> ().Play ();
+			boxGroup22[index].GetComponent<Animation> ().Play ();
 			yield return new WaitForSeconds (0.7f);
 		}
 	}
@@ -102,12 +102,12 @@ public class ObjectRotation : MonoBehaviour
 	{
 		while (true) 
 		{
-			int tempg1 = Random.Range (0, 3);
-			if (tempg1 == 3) 
+			int index = Random.Range (0, 3);
+			if (index == 3) 
 			{
-				tempg1 = 2;
+				index = 2;
 			}
-			boxGroup31[tempg1].GetComponent<Animation> ().Play ();
+			boxGroup31[index].GetComponent<Animation> ().Play ();
 			yield return new WaitForSeconds (0.6f);
 		}
 	}
