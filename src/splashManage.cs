@@ -21,10 +21,10 @@ public class splashManage : MonoBehaviour {
         if (mus != 1)
         {
             // Needs an object named "forSound" with a BGSound, or this throws.
-            GameObject eSound = GameObject.Find("forSound");
-            BGSound fSound = eSound.GetComponent<BGSound>();
-            fSound.StartSplashBG();
-            fSound.StopPlayBG();
+            GameObject soundObj = GameObject.Find("forSound");
+            BGSound bgSound = soundObj.GetComponent<BGSound>();
+            bgSound.StartSplashBG();
+            bgSound.StopPlayBG();
         }
 
         // On first run the toggle only serves to set allSound to 1; the writes below put music
@@ -39,8 +39,8 @@ public class splashManage : MonoBehaviour {
         }
         // allSound is only ever set to 1, so after the first run the saved state is always
         // reapplied.
-        int mus1 = PlayerPrefs.GetInt("allSound");
-        if (mus1 == 1)
+        int allSound = PlayerPrefs.GetInt("allSound");
+        if (allSound == 1)
         {
             musicOnOff2();
         }
@@ -54,7 +54,7 @@ public class splashManage : MonoBehaviour {
             PlayerPrefs.SetInt("soundImage1", 0);
         }
         // Reuses the music flag, so effect icons refresh whenever music icons do.
-        if (mus1 == 1)
+        if (allSound == 1)
         {
             soundOnOff2();
         }
@@ -100,12 +100,12 @@ public class splashManage : MonoBehaviour {
 	public void clickSound()
 	{
 		// sound2 of 1 means effects are muted.
-		int mus = PlayerPrefs.GetInt("sound2");
-		if (mus != 1) 
+		int soundInt = PlayerPrefs.GetInt("sound2");
+		if (soundInt != 1) 
 		{
-			GameObject eSound = GameObject.Find ("forSound");
-			BGSound fSound = eSound.GetComponent<BGSound> ();
-			fSound.BTEffect ();	
+			GameObject soundObj = GameObject.Find ("forSound");
+			BGSound bgSound = soundObj.GetComponent<BGSound> ();
+			bgSound.BTEffect ();	
 		}
 
 	}
@@ -118,9 +118,9 @@ public class splashManage : MonoBehaviour {
 		int mus = PlayerPrefs.GetInt ("sound1");
 		if (mus == 0) 
 		{
-			GameObject eSound = GameObject.Find ("forSound");
-			BGSound fSound = eSound.GetComponent<BGSound> ();
-			fSound.StopSplashBG();
+			GameObject soundObj = GameObject.Find ("forSound");
+			BGSound bgSound = soundObj.GetComponent<BGSound> ();
+			bgSound.StopSplashBG();
 			musicSound.texture = musicOff;
 			PlayerPrefs.SetInt("sound1",1);
 			PlayerPrefs.SetInt("allSound",1);
@@ -128,9 +128,9 @@ public class splashManage : MonoBehaviour {
 		}
 		else
 		{
-			GameObject eSound = GameObject.Find ("forSound");
-			BGSound fSound = eSound.GetComponent<BGSound> ();
-			fSound.StartSplashBG ();
+			GameObject soundObj = GameObject.Find ("forSound");
+			BGSound bgSound = soundObj.GetComponent<BGSound> ();
+			bgSound.StartSplashBG ();
 			musicSound.texture = musicOn;
 			PlayerPrefs.SetInt("sound1",0);
 			PlayerPrefs.SetInt("allSound",1);
@@ -147,24 +147,24 @@ public class splashManage : MonoBehaviour {
 		int mus = PlayerPrefs.GetInt ("soundImage");
 		if(mus != 1)
 		{
-			GameObject eSound = GameObject.Find ("forSound");
-			BGSound fSound = eSound.GetComponent<BGSound> ();
+			GameObject soundObj = GameObject.Find ("forSound");
+			BGSound bgSound = soundObj.GetComponent<BGSound> ();
 			musicSound.texture = musicOn;
-			fSound.StartSplashBG ();
+			bgSound.StartSplashBG ();
 		}
 		else
 		{
-			GameObject eSound = GameObject.Find ("forSound");
-			BGSound fSound = eSound.GetComponent<BGSound> ();
+			GameObject soundObj = GameObject.Find ("forSound");
+			BGSound bgSound = soundObj.GetComponent<BGSound> ();
 			musicSound.texture = musicOff;
-			fSound.StopSplashBG();
+			bgSound.StopSplashBG();
 		}
 	}
 
 	public void soundOnOff()
 	{
-		int mus = PlayerPrefs.GetInt ("sound2");
-		if(mus == 0)
+		int soundInt = PlayerPrefs.GetInt ("sound2");
+		if(soundInt == 0)
 		{
 			sound.texture = soundOff;
 			PlayerPrefs.SetInt("sound2",1);
@@ -186,8 +186,8 @@ public class splashManage : MonoBehaviour {
 	/// </summary>
 	public void soundOnOff2()
 	{
-		int mus = PlayerPrefs.GetInt ("soundImage1");
-		if(mus!=1)
+		int soundInt = PlayerPrefs.GetInt ("soundImage1");
+		if(soundInt!=1)
 		{
 			sound.texture = soundOn;
 		}
