@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules that the round rests on, where one can break while the jobs' tests still pass.
+/// The rules that the round rests on, where one can break while the game's tests still pass.
 /// </summary>
 public class RuleTests : Round {
 

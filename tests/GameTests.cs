@@ -6,9 +6,9 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// One test a job, through the scenes as the program loads them.
+/// One test for each thing the game does, through the scenes as the program loads them.
 /// </summary>
-public class JobTests : Round {
+public class GameTests : Round {
 
 	[Fact]
 	public void SplashStartsMusicAndAdsAndItsButtonsWork () {
